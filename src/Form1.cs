@@ -1,10 +1,184 @@
 using System;
+using System.IO;
 using System.Windows.Forms;
 
 namespace PPTE
 {
     public partial class Form1 : Form
     {
+        // The trainer entry (20 bytes) and six member rows of up to 18 bytes each.
+        private byte[] currenttrainer = new byte[0x14];
+        private byte[,] currentpokes = new byte[6, 0x12];
+        // The type that the member rows are laid out for, byte 0 of the trainer entry.
+        private byte currenttype;
+        // The party entry's size as it stands in the file.
+        private int oldsize;
+        private bool pokedataloaded;
+        // The trainer-data and the trainer-party archive.
+        private NARC datanr, pokenr;
+
+        public Form1()
+        {
+            InitializeComponent();
+
+            // The handlers store SelectedIndex as the number, so each entry is simply its number.
+            object[] species = Numbers(493), items = Numbers(536), attacks = Numbers(467);
+            TrainerClass.Items.AddRange(Numbers(255));
+            foreach (ComboBox Item in new ComboBox[] { Item1, Item2, Item3, Item4, PItem1, PItem2, PItem3, PItem4, PItem5, PItem6 })
+            {
+                Item.Items.AddRange(items);
+            }
+            foreach (ComboBox Species in new ComboBox[] { Species1, Species2, Species3, Species4, Species5, Species6 })
+            {
+                Species.Items.AddRange(species);
+            }
+            foreach (ComboBox Attack in new ComboBox[] { Attack11, Attack12, Attack13, Attack14, Attack21, Attack22, Attack23, Attack24,
+                Attack31, Attack32, Attack33, Attack34, Attack41, Attack42, Attack43, Attack44,
+                Attack51, Attack52, Attack53, Attack54, Attack61, Attack62, Attack63, Attack64 })
+            {
+                Attack.Items.AddRange(attacks);
+            }
+
+            // NumberPokemon starts at 0, so this disables every member row.
+            GetCurrentPokes();
+        }
+
+        private static object[] Numbers(int last)
+        {
+            object[] numbers = new object[last + 1];
+            for (int i = 0; i <= last; i++)
+            {
+                numbers[i] = i.ToString();
+            }
+            return numbers;
+        }
+
+        #region Open and Load Code
+
+        private void openToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            OpenFileDialog open = new OpenFileDialog();
+            open.Filter = "Trainer data (*.narc)|*.narc";
+            if (open.ShowDialog() == DialogResult.OK)
+            {
+                OpenNarcs(open.FileName);
+            }
+        }
+
+        /// <summary>
+        /// Opens the trainer-data archive at path and trpoke.narc, the trainer-party archive,
+        /// beside it, and lists one trainer number per trainer-data entry.
+        /// </summary>
+        internal void OpenNarcs(string path)
+        {
+            datanr = new NARC(path);
+            pokenr = new NARC(Path.Combine(Path.GetDirectoryName(path), "trpoke.narc"));
+
+            TrainerID.Items.Clear();
+            TrainerID.Items.AddRange(Numbers(datanr.Count - 1));
+            pokedataloaded = true;
+            TrainerID.Enabled = (Game.SelectedIndex >= 0);
+            // A number still typed is looked up in the new list, so that the trainer is loaded
+            // from these files, or saving is disabled when no such trainer is there.
+            TrainerID_TextChanged(TrainerID, EventArgs.Empty);
+        }
+
+        private void TrainerID_SelectedIndexChanged(object sender, EventArgs e)
+        {
+            int i, j, size;
+            byte[] pokedata;
+
+            if (TrainerID.SelectedIndex < 0)
+            {
+                return;
+            }
+
+            // The whole entry is read before the first control is set, because the handlers that
+            // fire then write their bytes back.
+            currenttrainer = datanr.GetEntry(TrainerID.SelectedIndex);
+            pokedata = pokenr.GetEntry(TrainerID.SelectedIndex);
+            oldsize = pokedata.Length;
+
+            // The party entry holds byte 3's count of members, all of the same size.
+            currentpokes = new byte[6, 0x12];
+            size = (currenttrainer[3] > 0) ? pokedata.Length / currenttrainer[3] : 0;
+            for (i = 0; i < currenttrainer[3]; i++)
+            {
+                for (j = 0; j < size; j++)
+                {
+                    currentpokes[i, j] = pokedata[(i * size) + j];
+                }
+            }
+
+            // Byte 0 is the type. Taking it before Type is set keeps Type_ValueChanged from
+            // shifting the rows that were just read.
+            currenttype = currenttrainer[0];
+
+            TrainerClass.SelectedIndex = currenttrainer[1];
+            Item1.SelectedIndex = currenttrainer[4] | (currenttrainer[5] << 8);
+            Item2.SelectedIndex = currenttrainer[6] | (currenttrainer[7] << 8);
+            Item3.SelectedIndex = currenttrainer[8] | (currenttrainer[9] << 8);
+            Item4.SelectedIndex = currenttrainer[10] | (currenttrainer[11] << 8);
+            IsDoubleBattle.Checked = (currenttrainer[16] == 0x02);
+            Type.Value = currenttrainer[0];
+            NumberPokemon.Value = currenttrainer[3];
+            GetCurrentPokes();
+        }
+
+        /// <summary>
+        /// Shows currentpokes in the six member rows. Row n is on while n is at most NumberPokemon.
+        /// </summary>
+        private void GetCurrentPokes()
+        {
+            GetCurrentPoke(0, Species1, PForm1, Level1, PItem1, Attack11, Attack12, Attack13, Attack14);
+            GetCurrentPoke(1, Species2, PForm2, Level2, PItem2, Attack21, Attack22, Attack23, Attack24);
+            GetCurrentPoke(2, Species3, PForm3, Level3, PItem3, Attack31, Attack32, Attack33, Attack34);
+            GetCurrentPoke(3, Species4, PForm4, Level4, PItem4, Attack41, Attack42, Attack43, Attack44);
+            GetCurrentPoke(4, Species5, PForm5, Level5, PItem5, Attack51, Attack52, Attack53, Attack54);
+            GetCurrentPoke(5, Species6, PForm6, Level6, PItem6, Attack61, Attack62, Attack63, Attack64);
+        }
+
+        private void GetCurrentPoke(int p, ComboBox Species, ComboBox PForm, NumericUpDown Level, ComboBox PItem, params ComboBox[] Attacks)
+        {
+            int i, first;
+            bool on = (p < NumberPokemon.Value);
+
+            Species.Enabled = on;
+            Level.Enabled = on;
+            // The held item is there for types 2 and 3, the moves for types 1 and 3.
+            PItem.Enabled = on && currenttype >= 0x02;
+            foreach (ComboBox Attack in Attacks)
+            {
+                Attack.Enabled = on && (currenttype == 0x01 || currenttype == 0x03);
+            }
+            if (!on)
+            {
+                PForm.Enabled = false;
+                return;
+            }
+
+            // Byte 2 is the level; byte 4, with bit 0 of byte 5 as bit 8, is the species. The
+            // second Species_IndexChanged shows the forms even when the species did not change.
+            Level.Value = currentpokes[p, 2];
+            Species.SelectedIndex = currentpokes[p, 4] | ((currentpokes[p, 5] & 0x1) << 8);
+            Species_IndexChanged(Species, PForm);
+            if (PItem.Enabled)
+            {
+                PItem.SelectedIndex = currentpokes[p, 6] | (currentpokes[p, 7] << 8);
+            }
+            if (Attacks[0].Enabled)
+            {
+                // Four moves of two bytes each, low byte first, after the held item if there is one.
+                first = (currenttype == 0x03) ? 8 : 6;
+                for (i = 0; i < 4; i++)
+                {
+                    Attacks[i].SelectedIndex = currentpokes[p, first + (i * 2)] | (currentpokes[p, first + 1 + (i * 2)] << 8);
+                }
+            }
+        }
+
+        #endregion
+
         #region Pokemon Forms Code
 
         /// <summary>
@@ -586,6 +760,8 @@ namespace PPTE
             {
                 pokenr.DeleteFromEnd(oldsize - pokesize2);
             }
+            // The entry in the file is now pokesize2 bytes long, so the next save compares with that.
+            oldsize = pokesize2;
         }
 
         #endregion
